@@ -1,0 +1,42 @@
+using System.ComponentModel;
+using System.Windows;
+using System.Windows.Controls;
+using Telerik.Windows.Controls;
+using Xunit;
+
+namespace TestDataForm.Tests {
+  public class JobsTest {
+    private class Row : IEditableObject {
+      public int Began, Ended;
+      public void BeginEdit() { this.Began++; }
+      public void EndEdit() { this.Ended++; }
+      public void CancelEdit() { }
+    }
+
+    [Fact]
+    public void ControlJoinsGridAndFormAndEdits() {
+      DataFormAlpha control = new DataFormAlpha() { Header = "Row" };
+      RadGridView grid = (RadGridView)control.FindName("NavigationGridView");
+      RadDataForm form = (RadDataForm)control.FindName("DataForm");
+      Row first = new Row(), second = new Row();
+      grid.SelectedItem = first;
+      Assert.Same(first, form.CurrentItem);
+      Assert.Same(first, control.SelectedItem);
+      form.CurrentItem = second;
+      Assert.Same(second, grid.SelectedItem);
+      control.IsInEditMode = true;
+      Assert.Equal("Row Edit", form.Header);
+      form.CurrentItem = first;
+      Assert.Equal(new[] { 1, 1 }, new[] { second.Began, first.Began });
+      control.IsInEditMode = false;
+      Assert.Equal("Row Read-Only", form.Header);
+      Assert.Equal(new[] { 0, 1 }, new[] { second.Ended, first.Ended });
+      control.DataFormWidth = 300;
+      control.DataFormReadOnlyTemplate = new DataTemplate();
+      control.DataFormEditTemplate = new DataTemplate();
+      Assert.Equal(300, ((ColumnDefinition)control.FindName("DataFormColumn")).Width.Value);
+      Assert.Same(control.DataFormReadOnlyTemplate, form.ReadOnlyTemplate);
+      Assert.Same(control.DataFormEditTemplate, form.EditTemplate);
+    }
+  }
+}
