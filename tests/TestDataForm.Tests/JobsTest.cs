@@ -1,16 +1,37 @@
 using System.ComponentModel;
 using System.Windows;
 using System.Windows.Controls;
+using Host;
 using Telerik.Windows.Controls;
+using TestDataForm.ViewModel;
 using Xunit;
 
 namespace TestDataForm.Tests {
   public class JobsTest {
+    private static readonly App app;
+
+    static JobsTest() {
+      app = Plugin.Start();
+    }
+
     private class Row : IEditableObject {
       public int Began, Ended;
       public void BeginEdit() { this.Began++; }
       public void EndEdit() { this.Ended++; }
       public void CancelEdit() { }
+    }
+
+    [Fact]
+    public void StartShowsTheRowsAndJoinsTheSelection() {
+      MainPageViewModel model = (MainPageViewModel)((MainPage)app.RootVisual).DataContext;
+      DataFormAlpha control = (DataFormAlpha)((MainPage)app.RootVisual).FindName("SOSContinentDataForm");
+      RadGridView grid = (RadGridView)control.FindName("NavigationGridView");
+      Assert.Same(model.MyData, grid.GetValue(RadGridView.ItemsSourceProperty));
+      grid.SelectedItem = model.MyData[1];
+      Assert.Same(model.MyData[1], model.TestDataSelected);
+      model.TestDataSelected = model.MyData[0];
+      Assert.Same(model.MyData[0], grid.SelectedItem);
+      Assert.Same(model.MyData[0], ((RadDataForm)control.FindName("DataForm")).CurrentItem);
     }
 
     [Fact]
