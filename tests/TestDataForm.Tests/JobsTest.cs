@@ -1,8 +1,11 @@
+using System;
 using System.ComponentModel;
 using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Data;
 using Host;
 using Telerik.Windows.Controls;
+using TestDataForm.Data;
 using TestDataForm.ViewModel;
 using Xunit;
 
@@ -58,6 +61,17 @@ namespace TestDataForm.Tests {
       Assert.Equal(300, ((ColumnDefinition)control.FindName("DataFormColumn")).Width.Value);
       Assert.Same(control.DataFormReadOnlyTemplate, form.ReadOnlyTemplate);
       Assert.Same(control.DataFormEditTemplate, form.EditTemplate);
+    }
+
+    [Fact]
+    public void FieldLabelIsItsMembersDisplayName() {
+      MyDataFormDataField text = new MyDataFormDataField() { DataMemberBinding = new Binding("TestText") };
+      MyDataFormDataField name = new MyDataFormDataField() { DataMemberBinding = new Binding("Name") };
+      new Grid() { DataContext = new TestData() }.Children.Add(text);
+      name.DataContext = new TestData();
+      Assert.Equal("TestText", text.GetValue(DataFormDataField.LabelProperty));
+      Assert.Equal("Name", name.GetValue(DataFormDataField.LabelProperty));
+      Assert.Throws<NotSupportedException>(() => new LabelConverter().ConvertBack("Name", typeof(string), name, null));
     }
   }
 }
