@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using System.IO;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;
@@ -72,6 +73,21 @@ namespace TestDataForm.Tests {
       Assert.Equal("TestText", text.GetValue(DataFormDataField.LabelProperty));
       Assert.Equal("Name", name.GetValue(DataFormDataField.LabelProperty));
       Assert.Throws<NotSupportedException>(() => new LabelConverter().ConvertBack("Name", typeof(string), name, null));
+    }
+
+    [Fact]
+    public void UnhandledErrorIsReportedToThePage() {
+      StringWriter page = new StringWriter();
+      bool goesOn = false;
+      Console.SetError(page);
+      Deployment.Current.Dispatcher.BeginInvoke(() => { throw new Exception("a \"quote\", a \\ and\na break"); });
+      Deployment.Current.Dispatcher.BeginInvoke(() => goesOn = true);
+      Plugin.Pump();
+      string script = page.ToString().TrimEnd();
+      Assert.StartsWith("throw new Error(\"Unhandled Error in Silverlight Application a 'quote', a \\\\ and\\na break", script);
+      Assert.EndsWith("\");", script);
+      Assert.DoesNotContain("\n", script);
+      Assert.True(goesOn);
     }
   }
 }
