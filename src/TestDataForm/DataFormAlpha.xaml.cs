@@ -24,7 +24,6 @@ namespace TestDataForm {
       set { this.SetValue(ItemsSourceProperty, value); }
     }
     private static void OnItemsSourcePropertyChanged(object sender, DependencyPropertyChangedEventArgs e) {
-      DataFormAlpha dataFormAlpha = sender as DataFormAlpha;
     }
     #endregion
 
@@ -35,12 +34,11 @@ namespace TestDataForm {
             new PropertyMetadata(null, OnSelectedItemPropertyChanged));
 
     public object SelectedItem {
-      get { return (object)GetValue(SelectedItemProperty); }
+      get { return GetValue(SelectedItemProperty); }
       set { SetValue(SelectedItemProperty, value); }
     }
 
     private static void OnSelectedItemPropertyChanged(object sender, DependencyPropertyChangedEventArgs e) {
-      DataFormAlpha dataFormAlpha = sender as DataFormAlpha;
     }
     #endregion
 
@@ -51,7 +49,7 @@ namespace TestDataForm {
             new PropertyMetadata(null, OnHeaderPropertyChanged));
 
     public object Header {
-      get { return (object)GetValue(HeaderProperty); }
+      get { return GetValue(HeaderProperty); }
       set { SetValue(HeaderProperty, value); }
     }
 
@@ -129,7 +127,7 @@ namespace TestDataForm {
     }
     private static void OnDataFormEditTemplatePropertyChanged(object sender, DependencyPropertyChangedEventArgs e) {
       DataFormAlpha dataFormAlpha = sender as DataFormAlpha;
-      dataFormAlpha.DataForm.EditTemplate = dataFormAlpha.DataFormEditTemplate as DataTemplate;
+      dataFormAlpha.DataForm.EditTemplate = dataFormAlpha.DataFormEditTemplate;
     }
     #endregion
 
