@@ -11,10 +11,10 @@ using TestDataForm.ViewModel;
 using Xunit;
 
 namespace TestDataForm.Tests {
-  public class JobsTest {
+  public class TestDataFormTest {
     private static readonly App app;
 
-    static JobsTest() {
+    static TestDataFormTest() {
       app = Plugin.Start();
     }
 
